@@ -132,9 +132,8 @@ namespace LiveMailTool
 		//--------------------------------------------
 		private void MainForm_Load(object sender, System.EventArgs e)
 		{
-			// The working directory is captured once at load, so the help page is looked up there
-			// rather than beside the executable.
-			curdir = System.IO.Directory.GetCurrentDirectory();
+			// The help page is looked up beside the executable, whatever the working directory.
+			curdir = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 		}
 
 		//--------------------------------------------

@@ -127,18 +127,16 @@ namespace LiveMailTool.Tests
 		}
 
 		//--------------------------------------------
-		// Mono can't hand a document to its opener: an existing page ends in error 5 (access
-		// denied), an absent one in error 2 (file not found).
+		// Mono can't hand a document to its opener: the page found ends in error 5 (access denied),
+		// an absent one would end in error 2 (file not found).
 		[Test]
-		public void HelpLooksForThePageInTheWorkingDirectory()
+		public void HelpFindsThePageBesideTheExecutableFromAnyWorkingDirectory()
 		{
 			string cwd = Directory.GetCurrentDirectory();
 			try
 			{
-				Directory.SetCurrentDirectory(Path.GetDirectoryName(typeof(MainForm).Assembly.Location));
-				Assert.AreEqual(5, HelpError());
 				Directory.SetCurrentDirectory(Path.GetTempPath());
-				Assert.AreEqual(2, HelpError());
+				Assert.AreEqual(5, HelpError());
 			}
 			finally
 			{
