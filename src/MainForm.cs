@@ -147,6 +147,7 @@ namespace LiveMailTool
 				// An int argument is stored as a DWORD value; 1 turns the setting on and
 				// cmdBack_Click writes 0.
 				regKey1.SetValue("Disable RFC2646 Wrapping",1);
+				regKey1.Close();
 			}
 			RegistryKey regKey2 = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows Live Mail\mail", true);
 			if (regKey2 != null)
@@ -154,6 +155,7 @@ namespace LiveMailTool
 				// The line length of 132 applies to outgoing plain-text mail, and cmdBack_Click
 				// restores 76.
 				regKey2.SetValue("Message Plain Character Line Wrap",132);
+				regKey2.Close();
 			}
 			// The new values take effect only after the mail client restarts.
 			MessageBox.Show("Windows Live メールを起動していた場合は、\r\n一度終了してから起動し直してください");
@@ -166,11 +168,13 @@ namespace LiveMailTool
 			if (regKey1 != null) 
 			{
 				regKey1.SetValue("Disable RFC2646 Wrapping",0);
+				regKey1.Close();
 			}
 			RegistryKey regKey2 = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Windows Live Mail\mail", true);
 			if (regKey2 != null)
 			{
 				regKey2.SetValue("Message Plain Character Line Wrap",76);
+				regKey2.Close();
 			}
 			MessageBox.Show("Windows Live メールを起動していた場合は、\r\n一度終了してから起動し直してください");
 		}
@@ -186,6 +190,7 @@ namespace LiveMailTool
 		{
 			AboutForm af = new AboutForm();
 			af.ShowDialog();
+			af.Dispose();
 		}
 
 		//--------------------------------------------
