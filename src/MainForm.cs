@@ -18,7 +18,7 @@ namespace LiveMailTool
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
 
-		private string curdir;
+		private string exedir;
 
 		//--------------------------------------------
 		protected override void Dispose( bool disposing )
@@ -133,7 +133,7 @@ namespace LiveMailTool
 		private void MainForm_Load(object sender, System.EventArgs e)
 		{
 			// The help page is looked up beside the executable, whatever the working directory.
-			curdir = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+			exedir = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 		}
 
 		//--------------------------------------------
@@ -197,7 +197,7 @@ namespace LiveMailTool
 		private void cmdHelp_Click(object sender, System.EventArgs e)
 		{
 			string htm;
-			htm = curdir + "\\LiveMailTool.htm";
+			htm = exedir + "\\LiveMailTool.htm";
 			// The page opens in whatever program is associated with .htm, and this throws if the
 			// file is absent.
 			Process.Start(htm);
